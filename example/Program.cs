@@ -36,10 +36,10 @@ public static class Program
 		switch (words[0])
 		{
 			case "tap":
-				if (words.Length > 2 && int.TryParse(words[words.Length - 1], out n)) rest = rest.Substring(0, rest.LastIndexOf(' '));
-				else n = 1;
-				if (!Host.Tap(rest, n)) return false;
-				break;
+				// A last number is N only where no button's text starts with the whole rest.
+				if (Host.Tap(rest)) break;
+				if (words.Length > 2 && int.TryParse(words[words.Length - 1], out n) && Host.Tap(rest.Substring(0, rest.LastIndexOf(' ')), n)) break;
+				return false;
 			case "back":
 				Host.Release(KeyCode.Escape);
 				break;

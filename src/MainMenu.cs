@@ -562,7 +562,7 @@ public class MainMenu : MonoBehaviour {
                     // coins taken match the price shown on the button.
                     if (money >= (1+selectedPlaneAmmo) * costSelectedUpgr)
                     {
-                        PlayerPrefs.SetInt("SelectedPlaneAmmo", selectedPlaneAmmo);
+                        PlayerPrefs.SetInt("SelectedPlaneAmmo", selectedPlaneAmmo + 1);
                         money = money - ((1+selectedPlaneAmmo) * costSelectedUpgr);
                         selectedPlaneAmmo++;
                         PlayerPrefs.SetInt("PlayerMoney", money);
@@ -632,7 +632,7 @@ public class MainMenu : MonoBehaviour {
                 {
                     if (money >= (1+selectedPlaneSpeed) * costSelectedUpgr)
                     {
-                        PlayerPrefs.SetInt("SelectedPlaneSpeed", selectedPlaneSpeed);
+                        PlayerPrefs.SetInt("SelectedPlaneSpeed", selectedPlaneSpeed + 1);
                         money = money - ((1+selectedPlaneSpeed) * costSelectedUpgr);
                         selectedPlaneSpeed++;
                         PlayerPrefs.SetInt("PlayerMoney", money);
@@ -697,7 +697,7 @@ public class MainMenu : MonoBehaviour {
                 {
                     if (money >= (1+selectedPlaneHull )* costSelectedUpgr)
                     {
-                        PlayerPrefs.SetInt("SelectedPlaneHull", selectedPlaneHull);
+                        PlayerPrefs.SetInt("SelectedPlaneHull", selectedPlaneHull + 1);
                         money = money - ((1+selectedPlaneHull) * costSelectedUpgr);
                         selectedPlaneHull++;
                         PlayerPrefs.SetInt("PlayerMoney", money);
@@ -801,6 +801,7 @@ public class MainMenu : MonoBehaviour {
                     PlayerPrefs.SetString("OpenedPlanes", planesString);
                     print(planesString);
                     selectedPlane = 1;
+                    PlayerPrefs.SetInt("SelectedPlane", 1);
 
                     // The upgrade price now follows the newly bought plane, and its saved stat
                     // levels are reset to zero.
@@ -878,6 +879,7 @@ public class MainMenu : MonoBehaviour {
                     PlayerPrefs.SetString("OpenedPlanes", planesString);
                     print(planesString);
                     selectedPlane = 2;
+                    PlayerPrefs.SetInt("SelectedPlane", 2);
                     costSelectedUpgr = planeUpgrCost[2];
                     menuString = tempString;
                     

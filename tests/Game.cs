@@ -30,12 +30,12 @@ static class Game
 
 	public static bool Shows(string text)
 	{
-		return Host.screen.Any(i => i.text.StartsWith(text));
+		return Host.screen.Any(i => i.text.Contains(text));
 	}
 
 	public static GuiItem Item(string text)
 	{
-		return Host.screen.First(i => i.text.StartsWith(text));
+		return Host.screen.First(i => i.text.Contains(text));
 	}
 
 	public static T Get<T>(string name) where T : Component
@@ -51,5 +51,18 @@ static class Game
 	public static int Count(string name)
 	{
 		return Host.objects.Count(o => o.name == name);
+	}
+
+	public static PlayerController Plane
+	{
+		get { return Get<PlayerController>("Player"); }
+	}
+
+	/// <summary>A copy of a scene's prefab placed in the world, after the frame in which it starts.</summary>
+	public static GameObject Spawn(Transform prefab, float x, float y)
+	{
+		GameObject go = ((Transform)Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.identity)).gameObject;
+		Host.Frame(1 / 30f);
+		return go;
 	}
 }
