@@ -164,6 +164,7 @@ namespace UnityEngine
 		/// what was destroyed goes and a scene asked for is loaded.</summary>
 		public static void Frame(float step)
 		{
+			Reap();
 			Time.deltaTime = step * Time.timeScale;
 			Time.time += Time.deltaTime;
 			foreach (MonoBehaviour b in Scripts(false)) if (!b.awoken) Awake(b);
@@ -184,13 +185,20 @@ namespace UnityEngine
 				if (t.phase == TouchPhase.Ended) touches.RemoveAt(i);
 				else { t.phase = TouchPhase.Stationary; touches[i] = t; }
 			}
+			Reap();
+			if (sceneToLoad != null) Load(sceneToLoad);
+		}
+
+		// Removes what is due to be destroyed: at the end of each frame, and before the next one for
+		// what was destroyed outside the frame loop.
+		static void Reap()
+		{
 			foreach (KeyValuePair<Object, float> d in destroyQueue.ToArray())
 			{
 				if (d.Value > Time.time) continue;
 				destroyQueue.Remove(d);
 				Remove(d.Key);
 			}
-			if (sceneToLoad != null) Load(sceneToLoad);
 		}
 
 		static void Remove(Object obj)
@@ -201,6 +209,7 @@ namespace UnityEngine
 			go.destroyed = true;
 			objects.Remove(go);
 			foreach (Transform child in go.transform) Remove(child.gameObject);
+			if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
 		}
 
 		public static void Run(float seconds)
