@@ -4,7 +4,7 @@ public class RocketScript : MonoBehaviour
 {
 	public float damage;
 	public float radius;
-	public float lifeTime = 5;
+	public float lifeTime = 10;
 	public Transform bang;
 	private BangScript scriptBang;
 

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (not Unity itself): plain 2D physics. Bodies move by their velocity and
-// fall by gravity; colliders are axis-aligned boxes that report contacts and take no push.
+// fall by gravity; colliders are axis-aligned boxes that report contacts; a body stops at a fixed box.
 using System;
 using System.Collections.Generic;
 
@@ -123,10 +123,26 @@ namespace UnityEngine
 						string message = first ? "OnCollisionEnter2D" : "OnCollisionStay2D";
 						Tell(a.gameObject, message, new Collision2D { gameObject = b.gameObject });
 						Tell(b.gameObject, message, new Collision2D { gameObject = a.gameObject });
+						if (Ignores(a, b)) continue;
+						if (ba == null) PushOut(b, a);
+						else if (bb == null) PushOut(a, b);
 					}
 				}
 			}
 			contacts = now;
+		}
+
+		// A body stops at a box that has none: it is moved out the shorter way, and stops moving into it.
+		static void PushOut(Collider2D moving, Collider2D fixedBox)
+		{
+			Rigidbody2D rb = moving.body;
+			if (rb == null || fixedBox.gameObject.destroyed) return;
+			Vector2 d = (Vector2)moving.transform.position - (Vector2)fixedBox.transform.position;
+			float x = moving.halfSize.x + fixedBox.halfSize.x - Math.Abs(d.x), y = moving.halfSize.y + fixedBox.halfSize.y - Math.Abs(d.y);
+			Vector2 push = x < y ? new Vector2(Math.Sign(d.x) * x, 0) : new Vector2(0, Math.Sign(d.y) * y);
+			rb.transform.position = rb.transform.position + (Vector3)push;
+			if (x < y && rb.velocity.x * d.x < 0) rb.velocity = new Vector2(0, rb.velocity.y);
+			if (x >= y && rb.velocity.y * d.y < 0) rb.velocity = new Vector2(rb.velocity.x, 0);
 		}
 
 		static void Tell(GameObject o, string message, object arg)
