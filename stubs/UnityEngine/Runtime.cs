@@ -114,7 +114,6 @@ namespace UnityEngine
 		public static string GetString(string key) { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : ""; }
 		public static void SetInt(string key, int value) { values[key] = value; Save(); }
 		public static void SetString(string key, string value) { values[key] = value; Save(); }
-		public static void DeleteAll() { values.Clear(); Save(); }
 	}
 
 	public static class Application
