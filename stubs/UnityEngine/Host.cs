@@ -64,7 +64,6 @@ namespace UnityEngine
 		/// <summary>Takes a built object and its children out of the scene, to serve as a prefab.</summary>
 		public static GameObject Prefab(GameObject go)
 		{
-			go.inScene = false;
 			objects.Remove(go);
 			foreach (Transform child in go.transform) Prefab(child.gameObject);
 			return go;
