@@ -118,7 +118,7 @@ public static class Scenes
 			Set(script, "damage", 20f, "radius", 5f, "bang", bang, "arrow", Blanks<Texture>("arrow", 4), "levelIncrement", 50,
 				"stockAmmo", 20, "stockPower", 0.3f, "stockHull", 100f, "planeSprite", Blank<Sprite>("plane"), "planeSpriteBroken", Blank<Sprite>("planeBroken"));
 		else
-			Set(script, "levelIncrement", new[] { 30, 80, 150, 250, 400, 600, 850, 1150, 1500, int.MaxValue },
+			Set(script, "levelIncrement", new[] { 30, 80, 150, 250, 400, 600, 850, 1150, 1500, 2000 },
 				"stockAmmo", new[] { 20, 30, 40 }, "stockPower", new[] { 0.3f, 0.25f, 0.2f }, "stockHull", new[] { 100f, 150f, 200f },
 				"planeSprite", Blanks<Sprite>("plane", 3), "planeSpriteBroken", Blanks<Sprite>("planeBroken", 3),
 				"planeSound", Blanks<AudioClip>("engine", 3), "hit", Blanks<AudioClip>("hit", 2));

@@ -69,7 +69,7 @@ public class CarScript : MonoBehaviour
 		{
 			rend.sprite = halfHPSpr;
 		}
-		if (hP <= 0) 
+		if (hP <= 0 & !dead) 
 		{
 			// уничтожаем детей (одно маленькое колесо)
 			foreach (Transform child in transform)

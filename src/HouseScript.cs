@@ -52,8 +52,9 @@ public class HouseScript : MonoBehaviour
 			rend.sprite = brokenHouseSprite[houseNumber];
 			broken = true;
 		}
-		// Strictly below zero, so exactly 0 HP leaves the house standing.
-		if (hP < 0) 
+		// Strictly below zero, so exactly 0 HP leaves the house standing; only the hit that crosses
+		// zero ruins it and scores.
+		if (hP < 0 & hP + damage >= 0) 
 		{
 			// Ruins stay 5 seconds. The collider goes now so bullets pass through them.
 			Destroy(thisObj, 5);

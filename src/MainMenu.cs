@@ -810,9 +810,8 @@ public class MainMenu : MonoBehaviour {
                     PlayerPrefs.SetInt("SelectedPlaneAmmo", 0);
                     PlayerPrefs.SetInt("SelectedPlaneSpeed", 0);
                     PlayerPrefs.SetInt("SelectedPlaneHull", 0);
-                    // Goes back to whichever screen opened the purchase prompt; tempString is set
-                    // when the BUY button is pressed.
-                    menuString = tempString;
+                    // Goes back to the main menu, the screen whose BUY button opens this prompt.
+                    menuString = "MainMenu";
                     
                 }          
             }
@@ -826,7 +825,7 @@ public class MainMenu : MonoBehaviour {
             
             if (GUI.Button(new Rect(10, Screen.height * 5 / 7, Screen.width / 3 - 10, Screen.height / 5 - 10), "Back"))
             {
-                menuString=tempString;
+                menuString="MainMenu";
             }
 
         }
@@ -881,7 +880,7 @@ public class MainMenu : MonoBehaviour {
                     selectedPlane = 2;
                     PlayerPrefs.SetInt("SelectedPlane", 2);
                     costSelectedUpgr = planeUpgrCost[2];
-                    menuString = tempString;
+                    menuString = "MainMenu";
                     
                 }
             }
@@ -895,7 +894,7 @@ public class MainMenu : MonoBehaviour {
 
             if (GUI.Button(new Rect(10, Screen.height * 5 / 7, Screen.width / 3 - 10, Screen.height / 5 - 10), "Back"))
             {
-                menuString = tempString;
+                menuString = "MainMenu";
             }
 
         }
@@ -937,7 +936,7 @@ public class MainMenu : MonoBehaviour {
                         levelsString = levelsString + (string) openedLevels[z].ToString();
                     }
                     PlayerPrefs.SetString("OpenedLevels", levelsString);
-                    menuString=tempString;
+                    menuString="SelectLevel";
                     
                 }          
             }

@@ -217,7 +217,7 @@ public class PlayerController : MonoBehaviour
 		score = score + scoreAdd;
 		money = money + scoreAdd;
 		scoreOnThisLevel = scoreOnThisLevel + scoreAdd;
-		if(scoreOnThisLevel >= levelIncrement[level]) {
+		if(level < levelIncrement.Length && scoreOnThisLevel >= levelIncrement[level]) {
 			level ++;
 			generator.AddLevel();
 			levelUPLabel = true;
@@ -344,11 +344,11 @@ public class PlayerController : MonoBehaviour
 
 			//Ammo menu
 			if(GUI.Button(new Rect(10, Screen.height * 1 / 7, Screen.width * 1 / 5, Screen.height * 1 / 4), "Bbombs \n" + ammoCost + " coins")) {
-				if(bombAmmo <= bombMaxAmmo - 5) {
+				if(bombAmmo <= bombMaxAmmo - 5 & money >= ammoCost) {
 					money = money - ammoCost;
 					bombAmmo = bombAmmo + 5;
 					PlayerPrefs.SetInt("PlayerMoney", money);
-				} else if (bombAmmo < bombMaxAmmo & bombAmmo > bombMaxAmmo - 5) {
+				} else if (bombAmmo < bombMaxAmmo & bombAmmo > bombMaxAmmo - 5 & money >= ammoCost) {
 					money = money - ammoCost;
 					bombAmmo = bombMaxAmmo;
 					PlayerPrefs.SetInt("PlayerMoney", money);
@@ -356,11 +356,11 @@ public class PlayerController : MonoBehaviour
 			}
 			
 			if(GUI.Button(new Rect(Screen.width / 2 - Screen.width / 10 - 10, Screen.height * 1 / 7, Screen.width * 1 / 5, Screen.height * 1 / 4), "Rockets \n" + ammoCost + " coins")) {
-				if(rocketAmmo <= rocketMaxAmmo - 10) {
+				if(rocketAmmo <= rocketMaxAmmo - 10 & money >= ammoCost) {
 					money = money - ammoCost;
 					rocketAmmo = rocketAmmo + 10;
 					PlayerPrefs.SetInt("PlayerMoney", money);
-				} else if (rocketAmmo < rocketMaxAmmo & rocketAmmo > rocketMaxAmmo - 10) {
+				} else if (rocketAmmo < rocketMaxAmmo & rocketAmmo > rocketMaxAmmo - 10 & money >= ammoCost) {
 					money = money - ammoCost;
 					rocketAmmo = rocketMaxAmmo;
 					PlayerPrefs.SetInt("PlayerMoney", money);
@@ -426,8 +426,8 @@ public class PlayerController : MonoBehaviour
 				} else if (Social.localUser.authenticated == false) {
 					PlayGamesPlatform.Activate();
 					Social.localUser.Authenticate((bool success) => {
-					});
-					Social.ReportScore(score, "YOUR_LEADERBOARD_ID", (bool success) => {
+						Social.ReportScore(score, "YOUR_LEADERBOARD_ID", (bool reported) => {
+						});
 					});
 				}
 			}
@@ -454,9 +454,9 @@ public class PlayerController : MonoBehaviour
 
 		damageEmitter.Emit(1);
 		audio.PlayOneShot(hit[hitSndRndm]);
-		hitSndRndm = Mathf.RoundToInt(UnityEngine.Random.Range (0, hit.Length - 1));
+		hitSndRndm = Mathf.RoundToInt(UnityEngine.Random.Range (0, hit.Length));
 
-		if(health <= 0) {
+		if(health <= 0 & !dead) {
 			GameOver();
 		}
 		if(health <= healthMax / 2) {
@@ -558,7 +558,7 @@ public class PlayerController : MonoBehaviour
 		
 	
 		//Control weapon block
-		if(shootingGun & bulletDeltaTime > bulletFrequency & !paused) {
+		if(shootingGun & bulletDeltaTime > bulletFrequency & !paused & !dead) {
 			shootedBullets++;
 			audio.PlayOneShot(shootGunSnd);
 			Transform clone;
@@ -571,7 +571,7 @@ public class PlayerController : MonoBehaviour
 			bulletDeltaTime = bulletDeltaTime + Time.deltaTime;
 		}
 		
-		if(shootingRocket & rocketDeltaTime > rocketFrequency & rocketAmmo >  0 & !paused) {
+		if(shootingRocket & rocketDeltaTime > rocketFrequency & rocketAmmo >  0 & !paused & !dead) {
 			shootedRockets++;
 			audio.PlayOneShot(shootRocketSnd[soundRandom]);
 			Transform clone;
@@ -591,7 +591,7 @@ public class PlayerController : MonoBehaviour
 			rocketDeltaTime = rocketDeltaTime + Time.deltaTime;
 		}
 		
-		if(shootingBomb & bombDeltaTime > bombFrequency & bombAmmo > 0 & !paused) {
+		if(shootingBomb & bombDeltaTime > bombFrequency & bombAmmo > 0 & !paused & !dead) {
 			shootedBombs++;
 			audio.PlayOneShot(shootBombSnd);
 			Transform clone;

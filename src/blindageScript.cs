@@ -50,7 +50,7 @@ public class BlindageScript : MonoBehaviour {
 		if (hP <= maxHP/2) {
 			rend.sprite = halfHPSpr;
 		}
-		if (hP <= 0 ) {
+		if (hP <= 0 & !dead) {
 			foreach (Transform child in transform) {
 				Destroy(child.gameObject);
 			}

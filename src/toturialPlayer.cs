@@ -260,12 +260,13 @@ public class toturialPlayer : MonoBehaviour {
 			victim.gameObject.SendMessage ("ApplyDamage", damageCollision, SendMessageOptions.DontRequireReceiver);
 			lastCollisionTime = Time.time;
 			ApplyDamage(damageCollision);
+			collided = true;
 		}
 	}
 	
 	/// <summary>
-	/// This runs every physics step while contact lasts, so a touching object keeps dealing damage
-	/// both ways.
+	/// This runs every physics step while contact lasts; once a hit sets collided, a touching object
+	/// deals damage again only after collisionRate.
 	/// </summary>
 	void OnCollisionStay2D(Collision2D victim) {
 		
@@ -273,6 +274,7 @@ public class toturialPlayer : MonoBehaviour {
 			victim.gameObject.SendMessage ("ApplyDamage", damageCollision, SendMessageOptions.DontRequireReceiver);
 			lastCollisionTime = Time.time;
 			ApplyDamage(damageCollision);
+			collided = true;
 		}
 	}
 	
@@ -434,14 +436,14 @@ public class toturialPlayer : MonoBehaviour {
 			// A refill always costs the full ammoCost however much ammo is missing. A full stock
 			// is neither refilled nor charged.
 			if(GUI.Button(new Rect(10, Screen.height * 1 / 7, Screen.width / 5, Screen.height / 4), "Bbombs \n" + ammoCost + " coins")) {
-				if(bombAmmo < bombMaxAmmo) {
+				if(bombAmmo < bombMaxAmmo & money >= ammoCost) {
 					money = money - ammoCost;
 					bombAmmo = bombMaxAmmo;
 				}
 			}
 
 			if(GUI.Button(new Rect(Screen.width / 2 - Screen.width / 10 - 10, Screen.height * 1 / 7, Screen.width / 5, Screen.height / 4), "Rockets \n" + ammoCost + " coins")) {
-				if(rocketAmmo < rocketMaxAmmo) {
+				if(rocketAmmo < rocketMaxAmmo & money >= ammoCost) {
 					money = money - ammoCost;
 					rocketAmmo = rocketMaxAmmo;
 				}
@@ -601,7 +603,7 @@ public class toturialPlayer : MonoBehaviour {
 		// АТАКА !!! =====================================
 		
 		// Стрельба пулями ---------------------------------
-		if(shootingGun & bulletDeltaTime > bulletFrequency & !paused) {
+		if(shootingGun & bulletDeltaTime > bulletFrequency & !paused & !dead) {
 			audio.PlayOneShot(shootGunSnd);
 			Transform newBullet = (Transform)Instantiate (bullet, gameObject.transform.position, transform.rotation);
 			newBullet.rigidbody2D.velocity = flyVelocityCurrent.normalized * 100;
@@ -615,7 +617,7 @@ public class toturialPlayer : MonoBehaviour {
 		}
 		
 		// Ракеты -------------------------------------
-		if (shootingRocket & rocketDeltaTime > rocketFrequency & rocketAmmo > 0 & !paused ) {
+		if (shootingRocket & rocketDeltaTime > rocketFrequency & rocketAmmo > 0 & !paused & !dead) {
 			audio.PlayOneShot (shootRocketSnd[soundRandom]);
 			Transform newRocket = (Transform)Instantiate (rocket, gameObject.transform.position, transform.rotation);
 			newRocket.rigidbody2D.velocity = flyVelocityCurrent.normalized * 100;
@@ -640,7 +642,7 @@ public class toturialPlayer : MonoBehaviour {
 		
 		
 		// Падающие бомбы -------------------------------
-		if(shootingBomb & bombDeltaTime > bombFrequency & bombAmmo > 0 & !paused) {
+		if(shootingBomb & bombDeltaTime > bombFrequency & bombAmmo > 0 & !paused & !dead) {
 			audio.PlayOneShot(shootBombSnd);
 			// Bombs keep the plane's current velocity and spawn unrotated.
 			Transform newBomb = (Transform)Instantiate (bomb, gameObject.transform.position, Quaternion.identity);

@@ -174,6 +174,8 @@ public class GameTests
 		Assert.Equal(2, Game.Plane.level);
 		Game.Plane.AddScore(100000);
 		Assert.Equal(3, Game.Plane.level);
+		for (int i = 0; i < 8; i++) Game.Plane.AddScore(1);
+		Assert.Equal(10, Game.Plane.level);
 		for (int i = 0; i < 10; i++) Generator.AddLevel();
 		Assert.Equal(9, Generator.level);
 	}
@@ -232,6 +234,8 @@ public class GameTests
 		Assert.True(Game.Shows("Game Over!"));
 		Assert.Equal(1, Game.Plane.rigidbody2D.gravityScale);
 		Assert.True(Time.timeScale < 0.9f && Game.Plane.transform.position.y < y);
+		Game.Plane.ApplyDamage(10);
+		Assert.Single(Host.log, l => l.StartsWith("Social: score"));
 	}
 
 	[Fact]

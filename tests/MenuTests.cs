@@ -112,14 +112,16 @@ public class MenuTests
 		Menu(400);
 		Game.Do("tap BUY: 500");
 		Assert.False(Game.Item("BUY:\n500").enabled);
-		Game.Do("tap Back");
+		Game.Do("tap Shop", "tap Back", "tap Back");
+		Assert.True(Game.Shows("Next"));
 		PlayerPrefs.SetInt("PlayerMoney", 2100);
 		Game.Start("0", fresh: false);
 		Game.Do("tap BUY: 500", "tap BUY");
 		Assert.Equal("110", PlayerPrefs.GetString("OpenedPlanes"));
 		Assert.Equal(1, PlayerPrefs.GetInt("SelectedPlane"));
 		Assert.Equal(304, Game.Item("chosen").rect.x);
-		Game.Do("tap BUY: 1500", "tap BUY");
+		Game.Do("tap BUY: 1500", "tap Shop", "tap Back", "tap BUY");
+		Assert.True(Game.Shows("Next"));
 		Assert.Equal("111", PlayerPrefs.GetString("OpenedPlanes"));
 		Assert.Equal(2, PlayerPrefs.GetInt("SelectedPlane"));
 		Assert.Equal(100, PlayerPrefs.GetInt("PlayerMoney"));
@@ -132,7 +134,8 @@ public class MenuTests
 	public void StageTwoIsBoughtWithCoinsThenLoads()
 	{
 		Menu(1200);
-		Game.Do("tap Next", "tap Unlock 2lvl", "tap BUY");
+		Game.Do("tap Next", "tap Unlock 2lvl", "tap Shop", "tap Back", "tap BUY");
+		Assert.True(Game.Shows("Select level"));
 		Assert.Equal("11", PlayerPrefs.GetString("OpenedLevels"));
 		Assert.Equal(200, PlayerPrefs.GetInt("PlayerMoney"));
 		Game.Do("tap 2 stage");

@@ -32,6 +32,10 @@ public class TutorialAndPartsTests
 		Game.Do("wait 3.2");
 		Assert.Equal(79, Tutor.health);
 		Assert.StartsWith("boom", Game.Get<AudioSource>("BangGO").lastPlayed.name);
+		Game.Spawn(Game.Get<GeneratorOfPeoples>("GeneratorOfPeoples").vehicle[0], Tutor.transform.position.x, Tutor.transform.position.y);
+		Host.Frame(1 / 30f);
+		Assert.Equal(59, Tutor.health);
+		Assert.Equal(0.5f, Tutor.renderer.material.color.g);
 		Tutor.ApplyDamage(100);
 		Game.Do("wait 0.1");
 		Assert.True(Game.Shows("Game Over!"));

@@ -29,7 +29,7 @@ namespace UnityEngine
 		}
 
 		public static ILocalUser localUser { get; } = new LocalUser();
-		public static void ReportScore(long score, string board, Action<bool> callback) { callback(false); }
+		public static void ReportScore(long score, string board, Action<bool> callback) { Debug.Log("Social: score " + score + " refused"); callback(false); }
 		public static void ReportProgress(string achievement, double progress, Action<bool> callback) { callback(false); }
 		public static void ShowLeaderboardUI() { }
 	}
