@@ -116,7 +116,7 @@ public class GeneratorOfPeoples : MonoBehaviour
 		// 115 and 125.
 		if (transform.position.x > lastHouseGenerationX + houseGenFrequency + nextHouseGenerationRandomX)
 		{
-			Transform houseInst = (Transform) Instantiate(house, gameObject.transform.position + new Vector3(0, 0, 0), transform.rotation);
+			Instantiate(house, gameObject.transform.position, transform.rotation);
 			lastHouseGenerationX = transform.position.x;
 			nextHouseGenerationRandomX = Random.Range(-houseGenRandom, houseGenRandom);
 		}
@@ -132,7 +132,7 @@ public class GeneratorOfPeoples : MonoBehaviour
 			{
 				vehicleToGen = i;
 			}
-			Transform vehicleInst = (Transform) Instantiate(vehicle[vehicleToGen], gameObject.transform.position, transform.rotation);
+			Instantiate(vehicle[vehicleToGen], gameObject.transform.position, transform.rotation);
 			lastVehicleGenerationX = transform.position.x;
 			nextVehicleGenerationRandomX = Random.Range(-vehicleGenRandom, vehicleGenRandom);
 		}
@@ -148,7 +148,7 @@ public class GeneratorOfPeoples : MonoBehaviour
 					bunkerToGen = i;
 				}
 				// Bunkers spawn 7 units below the spawner.
-				Transform bunkerInst = (Transform) Instantiate(bunker[bunkerToGen], gameObject.transform.position - new Vector3(0, 7, 0), transform.rotation);
+				Instantiate(bunker[bunkerToGen], gameObject.transform.position - new Vector3(0, 7, 0), transform.rotation);
 				lastBunkerGenerationX = transform.position.x;
 				nextBunkerGenerationRandomX = Random.Range(-bunkerGenRandom, bunkerGenRandom);
 			}

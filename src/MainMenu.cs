@@ -180,7 +180,7 @@ public class MainMenu : MonoBehaviour {
                 // Each saved character is a digit; subtracting 48, the code of '0', turns it into
                 // its number, so "10" gives openedLevels = {1, 0}. A saved string longer than the
                 // array would index past its end.
-                openedLevels[i] = (int)levelsString[i]-48;
+                openedLevels[i] = levelsString[i]-48;
             }
         }
         
@@ -198,7 +198,7 @@ public class MainMenu : MonoBehaviour {
             {
                 // Same digit decoding as for levels: "100" means only the first plane is owned.
                 // The string's length must not exceed the three slots of openedPlanes.
-                openedPlanes[i] = (int) planesString[i] - 48;
+                openedPlanes[i] = planesString[i] - 48;
             }
         }
         if (!PlayerPrefs.HasKey("1PlaneChar"))
@@ -212,7 +212,7 @@ public class MainMenu : MonoBehaviour {
                 // Upgrade levels are stored one digit per stat in the order ammo, speed, hull, so
                 // "352" gives ammo 3, speed 5, hull 2. This only works while every level stays a
                 // single digit, which the cap of 9 in the stats screen keeps.
-                firstPlane[i] = (int) firstPlaneString[i] - 48;
+                firstPlane[i] = firstPlaneString[i] - 48;
             }
         }
         
@@ -224,7 +224,7 @@ public class MainMenu : MonoBehaviour {
             secondPlaneString = PlayerPrefs.GetString("2PlaneChar");
             for (int i = 0; i < secondPlaneString.Length; i++)
             {
-                secondPlane[i] = (int) secondPlaneString[i] - 48;
+                secondPlane[i] = secondPlaneString[i] - 48;
             }
         }
         
@@ -236,7 +236,7 @@ public class MainMenu : MonoBehaviour {
             thirdPlaneString = PlayerPrefs.GetString("3PlaneChar");
             for (int i = 0; i < thirdPlaneString.Length; i++)
             {
-                thirdPlane[i] = (int) thirdPlaneString[i] - 48;
+                thirdPlane[i] = thirdPlaneString[i] - 48;
             }
         }
 
@@ -372,9 +372,9 @@ public class MainMenu : MonoBehaviour {
             {
                 selectedPlane = 0;
                 PlayerPrefs.SetInt("SelectedPlane", 0);
-                selectedPlaneAmmo = (int)firstPlane[0];
-                selectedPlaneSpeed = (int)firstPlane[1];
-                selectedPlaneHull = (int)firstPlane[2];
+                selectedPlaneAmmo = firstPlane[0];
+                selectedPlaneSpeed = firstPlane[1];
+                selectedPlaneHull = firstPlane[2];
 
                 costSelectedUpgr = planeUpgrCost[0];
 
@@ -386,9 +386,9 @@ public class MainMenu : MonoBehaviour {
             {
                 selectedPlane = 0;
                 PlayerPrefs.SetInt("SelectedPlane", 0);
-                selectedPlaneAmmo = (int)firstPlane[0];
-                selectedPlaneSpeed = (int)firstPlane[1];
-                selectedPlaneHull = (int)firstPlane[2];
+                selectedPlaneAmmo = firstPlane[0];
+                selectedPlaneSpeed = firstPlane[1];
+                selectedPlaneHull = firstPlane[2];
 
                 costSelectedUpgr = planeUpgrCost[0];
 
@@ -419,9 +419,9 @@ public class MainMenu : MonoBehaviour {
                 {
                     selectedPlane = 1;
                     PlayerPrefs.SetInt("SelectedPlane", 1);
-                    selectedPlaneAmmo = (int)secondPlane[0];
-                    selectedPlaneSpeed = (int)secondPlane[1];
-                    selectedPlaneHull = (int)secondPlane[2];
+                    selectedPlaneAmmo = secondPlane[0];
+                    selectedPlaneSpeed = secondPlane[1];
+                    selectedPlaneHull = secondPlane[2];
 
                     costSelectedUpgr = planeUpgrCost[1];
 
@@ -796,7 +796,7 @@ public class MainMenu : MonoBehaviour {
                     {
                         // Rebuilds the owned-planes string in the same digit format that Start
                         // reads, e.g. {1, 1, 0} becomes "110".
-                        planesString = planesString + (string) openedPlanes[x].ToString();
+                        planesString = planesString + openedPlanes[x].ToString();
                     }
                     PlayerPrefs.SetString("OpenedPlanes", planesString);
                     print(planesString);
@@ -872,7 +872,7 @@ public class MainMenu : MonoBehaviour {
                     planesString = string.Empty;
                     for (int x = 0; x < openedPlanes.Length; x++)
                     {
-                        planesString = planesString + (string)openedPlanes[x].ToString();
+                        planesString = planesString + openedPlanes[x].ToString();
                     }
 
                     PlayerPrefs.SetString("OpenedPlanes", planesString);
@@ -933,7 +933,7 @@ public class MainMenu : MonoBehaviour {
                     {
                         // Written as a digit string like "11" so that Start can decode it the next
                         // time the menu loads.
-                        levelsString = levelsString + (string) openedLevels[z].ToString();
+                        levelsString = levelsString + openedLevels[z].ToString();
                     }
                     PlayerPrefs.SetString("OpenedLevels", levelsString);
                     menuString="SelectLevel";

@@ -283,11 +283,9 @@ public class PlayerController : MonoBehaviour
 
 	void OnGUI() {
 		GUI.skin = myGUISkin;
-		GUISkin MySkin = GUI.skin;
-		MySkin.button.fontSize = fontSize;
-		GUIStyle playerLabelStyle = GUI.skin.label;
-		playerLabelStyle.fontSize = fontSize;
-		MySkin.box.fontSize = fontSize;
+		GUI.skin.button.fontSize = fontSize;
+		GUI.skin.label.fontSize = fontSize;
+		GUI.skin.box.fontSize = fontSize;
 		
 		if(levelUPLabel) {
 			if(levelUpTimer > 0) {
