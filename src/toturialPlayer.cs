@@ -630,8 +630,7 @@ public class toturialPlayer : MonoBehaviour {
 			if(rocketAmmo > 0) {
 				rocketScroll = true;
 			}
-			// The float overload of Random.Range can return 2, so the rounded index is 0, 1 or 2.
-			// shootRocketSnd must therefore hold at least three clips.
+			// Integer Random.Range excludes 2, so the index is 0 or 1: shootRocketSnd needs two clips.
 			soundRandom = Mathf.RoundToInt(Random.Range(0,2));
 		}
 		else if(rocketDeltaTime <= rocketFrequency) {
